@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Solsalor.Core.Models
+{
+    public class Login
+    {
+        public string Username { get; set; }
+
+        public List<string> ValidMailAdresses { get; set; } = new List<string>();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Solsalor.Core
+{
+    public enum SolsalorStatusCodes
+    {
+        Success,
+        ServerError,
+        UnkownError,
+        NoSignaturesAndCampaigns
+    }
+}

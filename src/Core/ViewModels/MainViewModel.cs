@@ -1,0 +1,8 @@
+using MvvmCross.Core.ViewModels;
+
+namespace Solsalor.Core.ViewModels
+{
+    public class MainViewModel : MvxViewModel
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Solsalor.Data.Mac.Interfaces
+{
+    public interface IAppleScripter
+    {
+        string RunScript(string script, out string error);
+    }
+}
