@@ -299,11 +299,10 @@ namespace Solsalor.Mac
             var appContext = Mvx.Resolve<IAppContext> ();
             var email = "";
             var adresses = Mvx.Resolve<ILoginSessionManager>().GetLogin().ValidMailAdresses;
-            // Addresses are joined with no separator, so "a@x" and "b@y" become "a@xb@y"; null
-            // entries add nothing.
+            // Addresses are separated by ", "; a null entry adds only its separator.
             for (int i = 0; i < adresses.Count; i++)
             {
-                email += Mvx.Resolve<ILoginSessionManager>().GetLogin().ValidMailAdresses[i]?.ToString();
+                email += (i > 0 ? ", " : "") + Mvx.Resolve<ILoginSessionManager>().GetLogin().ValidMailAdresses[i]?.ToString();
             }
 
             var results = "App Version : " + appContext.Version + "\nMac Version : " + CrossDeviceInfo.Current.Version + "\nUsername : " + appContext.Username + "\nEmail : " + email + "\n";
@@ -318,11 +317,11 @@ namespace Solsalor.Mac
             {
                 // The second argument is empty, so Finder opens a window for the folder rather
                 // than a selection.
-                AppKit.NSWorkspace.SharedWorkspace.SelectFile("~/Library/Melvalin Signatures/Diagnosis", "");
+                AppKit.NSWorkspace.SharedWorkspace.SelectFile(System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Library", "Melvalin Signatures", "Diagnosis"), "");
             }
             else
             {
-                AppKit.NSWorkspace.SharedWorkspace.SelectFile("~/Library/solsalor/Diagnosis", "");
+                AppKit.NSWorkspace.SharedWorkspace.SelectFile(System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Library", "solsalor", "Diagnosis"), "");
             }
         }
 
@@ -359,7 +358,7 @@ namespace Solsalor.Mac
             var adresses = Mvx.Resolve<ILoginSessionManager>().GetLogin().ValidMailAdresses;
             for (int i = 0; i < adresses.Count; i++)
             {
-                email += Mvx.Resolve<ILoginSessionManager>().GetLogin().ValidMailAdresses[i]?.ToString();
+                email += (i > 0 ? ", " : "") + Mvx.Resolve<ILoginSessionManager>().GetLogin().ValidMailAdresses[i]?.ToString();
             }
 
             var error = "";
