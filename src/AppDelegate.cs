@@ -37,7 +37,6 @@ namespace Solsalor.Mac
 
         public override void DidFinishLaunching (Foundation.NSNotification notification)
         {
-            var args = NSProcessInfo.ProcessInfo.Arguments;
             presenter = new MacPresenter (this);
             presenter.StartHidden = true;
             var setup = new Setup (this, presenter);

@@ -17,13 +17,6 @@ namespace Foundation
     {
     }
 
-    public class NSProcessInfo
-    {
-        public static NSProcessInfo ProcessInfo { get; } = new NSProcessInfo();
-
-        public string[] Arguments => Environment.GetCommandLineArgs();
-    }
-
     public class NSUserDefaults
     {
         readonly Dictionary<string, string> values = new Dictionary<string, string>();
