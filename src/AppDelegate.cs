@@ -213,14 +213,14 @@ namespace Solsalor.Mac
             // the log and error files written during the run.
             SetupData();
 
-            var alertHelper7 = Mvx.Resolve<IAlertHelper>();
+            var completeAlertHelper = Mvx.Resolve<IAlertHelper>();
             var completeMessage = "Diagnosis_Complete_Alert".Translate();
             var buttons2 = new List<string>();
             buttons2.Add("Send_DButton".Translate());
             buttons2.Add("Copy_DButton".Translate());
             buttons2.Add("Open_DButton".Translate());
             buttons2.Add("Cancel_DButton".Translate());
-            var returnDiagnosisComplete = alertHelper7.ShowAlert(completeMessage, buttons2, "Diagnosis_Complete_AlertSubTitle".Translate(), 0);
+            var returnDiagnosisComplete = completeAlertHelper.ShowAlert(completeMessage, buttons2, "Diagnosis_Complete_AlertSubTitle".Translate(), 0);
 
             // Button codes follow the order the buttons were added: 1000 Send, 1001 Copy, 1002
             // Open; Cancel or any other value does nothing.
