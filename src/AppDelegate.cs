@@ -285,14 +285,14 @@ namespace Solsalor.Mac
                 }
             }
 
-            string rulesFilePath = "";
+            string resultsFilePath = "";
             if (App.IsMelvalinApp)
             {
-                rulesFilePath = System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Library", "Melvalin Signatures", "Diagnosis", "Diagnosis-Results.txt");
+                resultsFilePath = System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Library", "Melvalin Signatures", "Diagnosis", "Diagnosis-Results.txt");
             }
             else
             {
-                rulesFilePath = System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Library", "solsalor", "Diagnosis", "Diagnosis-Results.txt");
+                resultsFilePath = System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Library", "solsalor", "Diagnosis", "Diagnosis-Results.txt");
             }
 
             var appContext = Mvx.Resolve<IAppContext> ();
@@ -307,7 +307,7 @@ namespace Solsalor.Mac
             var results = "App Version : " + appContext.Version + "\nMac Version : " + CrossDeviceInfo.Current.Version + "\nUsername : " + appContext.Username + "\nEmail : " + email + "\n";
             // AppendAllText creates the file if it is missing but throws if the Diagnosis folder
             // does not exist.
-            System.IO.File.AppendAllText(rulesFilePath, "Date Created: " + DateTime.Now.ToString() + "\n\nUser Information:\n\n" + results + "\n\nResults: \n\n" + errors + "\n\nDiagnosis Log: \n\n" + syncLog);
+            System.IO.File.AppendAllText(resultsFilePath, "Date Created: " + DateTime.Now.ToString() + "\n\nUser Information:\n\n" + results + "\n\nResults: \n\n" + errors + "\n\nDiagnosis Log: \n\n" + syncLog);
         }
 
         public void OpenFileLocation()
@@ -361,20 +361,20 @@ namespace Solsalor.Mac
             }
 
             var error = "";
-            var rulesFilePath = "";
+            var errorsFilePath = "";
 
             if (App.IsMelvalinApp)
             {
-                rulesFilePath = System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Library", "Melvalin Signatures", "Diagnosis", "Errors.txt");
+                errorsFilePath = System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Library", "Melvalin Signatures", "Diagnosis", "Errors.txt");
             }
             else
             {
-                rulesFilePath = System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Library", "solsalor", "Diagnosis", "Errors.txt");
+                errorsFilePath = System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Library", "solsalor", "Diagnosis", "Errors.txt");
             }
 
-            if (System.IO.File.Exists(rulesFilePath))
+            if (System.IO.File.Exists(errorsFilePath))
             {
-                error = "Diagnostic Results: \n\n " + System.IO.File.ReadAllText(rulesFilePath);
+                error = "Diagnostic Results: \n\n " + System.IO.File.ReadAllText(errorsFilePath);
             }
 
             var ccAddress = "";
